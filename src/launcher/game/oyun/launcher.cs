@@ -23,6 +23,11 @@ internal static class Launcher
                 if ((int)response.StatusCode >= 200 && (int)response.StatusCode < 500) return LocalHost;
             }
         }
+        catch (WebException exception)
+        {
+            var response = exception.Response as HttpWebResponse;
+            if (response != null && (int)response.StatusCode < 500) return LocalHost;
+        }
         catch { }
         return VpsHost;
     }
