@@ -15,7 +15,7 @@ internal static class Launcher
     {
         try
         {
-            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:7420/");
+            var request = (HttpWebRequest)WebRequest.Create("http://" + LocalHost + ":" + ServerPort + ServerPath);
             request.Method = "HEAD";
             request.Timeout = 700;
             using (var response = (HttpWebResponse)request.GetResponse())
